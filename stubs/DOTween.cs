@@ -1,0 +1,2 @@
+// Stands for DOTween, which the menu imports and does not call.
+namespace DG.Tweening { }
