@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace CyneVik.GameConstructor
+{
+    public class GameConstructor : MonoBehaviour
+    {
+        public string urlMoreGames;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine.UI;
+
+// A UI Graphic that takes touches for the stick and draws nothing.
+public class NonDrawingGraphic : Graphic
+{
+}
