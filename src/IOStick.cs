@@ -147,6 +147,7 @@ public class IOStick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IB
     public void OnEndDrag(PointerEventData data)
     {
         dragged = false;
+        HoldStick();
         // While holding, the axes are not reset when the drag ends.
         if (hold)
             return;
