@@ -118,7 +118,7 @@ public class IOStick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IB
     public void OnDrag(PointerEventData data)
     {
         // The offset is measured from the press point, where OnPointerDown placed the base.
-        Vector2 deltaRaw = (Vector2)data.position - data.pressPosition;
+        Vector2 deltaRaw = data.position - data.pressPosition;
         // Travel limit is a quarter of the base's on-screen width, e.g. width 200 at scale 1 gives
         // 50 pixels.
         maxMagnitude = (stickBaseTransform.GetComponent<RectTransform>().sizeDelta.x * stickBaseTransform.lossyScale.x)/4;
