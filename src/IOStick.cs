@@ -101,7 +101,7 @@ public class IOStick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IB
         dragged = true;
     }
 
-    Vector2 deltaRaw2;
+    Vector2 debugDeltaRaw;
     float maxMagnitude;
     bool hold;
     float analogSens;
@@ -110,7 +110,7 @@ public class IOStick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IB
     {
         if (!debug)
             return;
-        GUI.TextField(new Rect(10, 200, 200, 20), ("deltaRaw : " + deltaRaw2));
+        GUI.TextField(new Rect(10, 200, 200, 20), ("deltaRaw : " + debugDeltaRaw));
         GUI.TextField(new Rect(10, 220, 200, 20), ("maxMagnitude : " + maxMagnitude));
         GUI.TextField(new Rect(10, 240, 200, 20), ("analogSens: " + analogSens));
     }
@@ -128,7 +128,7 @@ public class IOStick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IB
         }
 
         if (debug)
-            deltaRaw2 = deltaRaw;
+            debugDeltaRaw = deltaRaw;
         if (isAnalog)
             analogSens = deltaRaw.magnitude / maxMagnitude;
         else
